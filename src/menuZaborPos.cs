@@ -1,0 +1,29 @@
+using UnityEngine;
+
+[System.Serializable]
+public class menuZaborPos : MonoBehaviour {
+    private Vector2 scale;
+    private Vector2 pivotPoint;
+
+    public float wScale;
+    public float hScale;
+	
+	public menuZaborPos() {
+		scale = new Vector2 (1, 1);
+	}
+	
+	public void Start() {
+        float rat = (float)0 + (float)Screen.width;
+        float rat2 = (float)0 + (float)Screen.height;
+        wScale = 0 + rat / 800;
+        hScale = 0 + rat2 / 480;
+        scale = new Vector2(wScale, hScale);
+
+        // Only x is scaled, by width / 800, once at start: x = 2 becomes 4 on a 1600-wide screen.
+        float pos = transform.position.x * scale.x;
+        Vector3 point = transform.position ;
+point.x = pos;
+transform.position = point;
+    }
+	
+}
