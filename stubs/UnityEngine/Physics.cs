@@ -1,0 +1,158 @@
+// Stand-in for the Unity engine: box physics, contacts, raycasts and the orthographic camera.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    /// <summary>A box around transform.position, sized by localScale.</summary>
+    public class Collider : Component
+    {
+        public bool isTrigger;
+
+        internal bool Overlaps(Vector3 at, Collider other)
+        {
+            Vector3 size = transform.localScale, otherSize = other.transform.localScale, otherAt = other.transform.position;
+            for (int i = 0; i < 3; i++)
+                if (Math.Abs(at[i] - otherAt[i]) >= (Math.Abs(size[i]) + Math.Abs(otherSize[i])) / 2 - 0.0001f) return false;
+            return true;
+        }
+    }
+
+    public sealed class BoxCollider : Collider { }
+
+    public sealed class SphereCollider : Collider { }
+
+    public sealed class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public bool isKinematic;
+        public float mass = 1;
+
+        /// <summary>Adds force / mass over one 0.02 s step to the velocity.</summary>
+        public void AddForce(Vector3 force) { velocity = velocity + force * (Engine.FrameTime / mass); }
+        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
+    }
+
+    public sealed class Collision
+    {
+        public GameObject gameObject;
+    }
+
+    public struct RaycastHit
+    {
+        public Collider collider;
+    }
+
+    public static class Physics
+    {
+        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+        static HashSet<string> contacts = new HashSet<string>(), triggers = new HashSet<string>();
+
+        static List<Collider> Colliders() { return Engine.Live().Select(o => o.collider).Where(c => c != null).ToList(); }
+
+        /// <summary>
+        /// One frame: each moving body gets gravity and moves axis by axis; a move into a solid
+        /// collider is not made and stops that axis. New contacts and trigger entries are sent to
+        /// both objects.
+        /// </summary>
+        internal static void Step()
+        {
+            List<Collider> all = Colliders();
+            var nowContacts = new Dictionary<string, Collider[]>();
+            var nowTriggers = new Dictionary<string, Collider[]>();
+            foreach (Rigidbody body in Engine.Live().Select(o => o.rigidbody).Where(b => b != null && !b.isKinematic).ToList())
+            {
+                body.velocity = body.velocity + gravity * Engine.FrameTime;
+                Collider own = body.collider;
+                Vector3 v = body.velocity;
+                for (int axis = 0; axis < 3; axis++)
+                {
+                    if (v[axis] == 0) continue;
+                    Vector3 next = body.transform.position;
+                    next[axis] += v[axis] * Engine.FrameTime;
+                    List<Collider> blocking = own == null || own.isTrigger ? new List<Collider>()
+                        : all.Where(c => c.gameObject != own.gameObject && !c.isTrigger && own.Overlaps(next, c)).ToList();
+                    if (blocking.Count == 0) { body.transform.position = next; continue; }
+                    v[axis] = 0;
+                    foreach (Collider c in blocking) nowContacts[Pair(own, c)] = new[] { own, c };
+                }
+                body.velocity = v;
+                if (own != null)
+                    foreach (Collider c in all.Where(c => c.gameObject != own.gameObject && (c.isTrigger || own.isTrigger) && own.Overlaps(own.transform.position, c)))
+                        nowTriggers[Pair(own, c)] = new[] { own, c };
+            }
+            foreach (var pair in nowContacts.Where(p => !contacts.Contains(p.Key)))
+            {
+                Send(pair.Value[0], "OnCollisionEnter", new Collision { gameObject = pair.Value[1].gameObject });
+                Send(pair.Value[1], "OnCollisionEnter", new Collision { gameObject = pair.Value[0].gameObject });
+            }
+            foreach (var pair in nowTriggers.Where(p => !triggers.Contains(p.Key)))
+            {
+                Send(pair.Value[0], "OnTriggerEnter", pair.Value[1]);
+                Send(pair.Value[1], "OnTriggerEnter", pair.Value[0]);
+            }
+            contacts = new HashSet<string>(nowContacts.Keys);
+            triggers = new HashSet<string>(nowTriggers.Keys);
+        }
+
+        static string Pair(Collider a, Collider b)
+        {
+            int x = a.GetHashCode(), y = b.GetHashCode();
+            return Math.Min(x, y) + ":" + Math.Max(x, y);
+        }
+
+        static void Send(Collider to, string message, object arg)
+        {
+            foreach (MonoBehaviour b in to.gameObject.components.OfType<MonoBehaviour>().ToList()) Engine.Send(b, message, arg);
+        }
+
+        /// <summary>The nearest collider, triggers included, that the ray along z crosses.</summary>
+        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
+        {
+            hit = new RaycastHit();
+            float best = float.MaxValue;
+            foreach (Collider c in Colliders())
+            {
+                Vector3 at = c.transform.position, size = c.transform.localScale;
+                float distance = (at.z - Math.Abs(size.z) / 2 - ray.origin.z) * Math.Sign(ray.direction.z);
+                if (Math.Abs(ray.origin.x - at.x) > Math.Abs(size.x) / 2 || Math.Abs(ray.origin.y - at.y) > Math.Abs(size.y) / 2) continue;
+                if (distance < 0 || distance > maxDistance || distance >= best) continue;
+                best = distance;
+                hit.collider = c;
+            }
+            return hit.collider != null;
+        }
+    }
+
+    /// <summary>An orthographic camera looking along +z.</summary>
+    public sealed class Camera : Component
+    {
+        public float orthographicSize = 10;
+
+        public static Camera main
+        {
+            get
+            {
+                GameObject o = GameObject.FindWithTag("MainCamera");
+                return o == null ? null : o.GetComponent<Camera>();
+            }
+        }
+
+        public static Camera mainCamera { get { return main; } }
+
+        float PixelsPerUnit { get { return Screen.height / (2 * orthographicSize); } }
+
+        public Ray ScreenPointToRay(Vector3 p)
+        {
+            Vector3 at = transform.position;
+            return new Ray(new Vector3(at.x + (p.x - Screen.width / 2f) / PixelsPerUnit, at.y + (p.y - Screen.height / 2f) / PixelsPerUnit, at.z), new Vector3(0, 0, 1));
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 p)
+        {
+            Vector3 at = transform.position;
+            return new Vector3((p.x - at.x) * PixelsPerUnit + Screen.width / 2f, (p.y - at.y) * PixelsPerUnit + Screen.height / 2f, p.z - at.z);
+        }
+    }
+}

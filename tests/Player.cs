@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+
+/// <summary>Plays the host as a player would: typed commands in, what it prints out.</summary>
+class Player
+{
+    public string Size;
+    public string Lang = "en_US.UTF-8";
+    /// <summary>Where the game's web server is; by default a loopback port where nothing listens.</summary>
+    public string Server = "http://127.0.0.1:" + FreePort();
+
+    public string Play(params string[] commands)
+    {
+        ProcessStartInfo start = Start("example.dll", Size);
+        start.RedirectStandardInput = true;
+        start.Environment.Remove("LC_ALL");
+        start.Environment.Remove("LC_MESSAGES");
+        start.Environment["LANG"] = Lang;
+        start.Environment["GAME_SERVER"] = Server;
+        using (Process host = Process.Start(start))
+        {
+            host.StandardInput.Write(string.Join("\n", commands) + "\n");
+            host.StandardInput.Close();
+            string output = host.StandardOutput.ReadToEnd();
+            host.WaitForExit();
+            return output;
+        }
+    }
+
+    public static ProcessStartInfo Start(string dll, string argument)
+    {
+        ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
+        start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, dll));
+        if (argument != null) start.ArgumentList.Add(argument);
+        return start;
+    }
+
+    public static int FreePort()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    /// <summary>Each screen that show printed, in order.</summary>
+    public static string[] Screens(string output) { return output.Split("screen at").Skip(1).ToArray(); }
+
+    /// <summary>The line of that object, or of that GUI item, in a screen.</summary>
+    public static string Line(string screen, string start)
+    {
+        return screen.Split('\n').FirstOrDefault(l => l.StartsWith(start));
+    }
+
+    /// <summary>The position of the named object in a screen.</summary>
+    public static float[] Position(string screen, string name)
+    {
+        Match m = Regex.Match(screen, "object " + Regex.Escape(name) + @" \((\S+), (\S+), (\S+)\)");
+        Xunit.Assert.True(m.Success, name + " is not on the screen");
+        return new[] { 1, 2, 3 }.Select(i => float.Parse(m.Groups[i].Value, CultureInfo.InvariantCulture)).ToArray();
+    }
+}
+
+/// <summary>The server stand-in on a free loopback port, with what it prints.</summary>
+sealed class Server : IDisposable
+{
+    readonly Process process;
+    public readonly ConcurrentQueue<string> Printed = new ConcurrentQueue<string>();
+    public readonly string Url;
+
+    public Server()
+    {
+        int port = Player.FreePort();
+        Url = "http://127.0.0.1:" + port;
+        process = Process.Start(Player.Start("server.dll", port.ToString()));
+        process.StandardOutput.ReadLine();
+        process.OutputDataReceived += (s, e) => { if (e.Data != null) Printed.Enqueue(e.Data); };
+        process.BeginOutputReadLine();
+    }
+
+    public string Log()
+    {
+        System.Threading.Thread.Sleep(200);
+        return string.Join("\n", Printed);
+    }
+
+    public void Dispose() { process.Kill(); process.Dispose(); }
+}
