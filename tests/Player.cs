@@ -82,13 +82,17 @@ sealed class Server : IDisposable
         Url = "http://127.0.0.1:" + port;
         process = Process.Start(Player.Start("server.dll", port.ToString()));
         process.StandardOutput.ReadLine();
-        process.OutputDataReceived += (s, e) => { if (e.Data != null) Printed.Enqueue(e.Data); };
-        process.BeginOutputReadLine();
+        new System.Threading.Thread(() =>
+        {
+            string line;
+            while ((line = process.StandardOutput.ReadLine()) != null) Printed.Enqueue(line);
+        }).Start();
     }
 
-    public string Log()
+    /// <summary>What it printed, once it has printed that many lines or 5 s have passed.</summary>
+    public string Log(int lines)
     {
-        System.Threading.Thread.Sleep(200);
+        for (int i = 0; i < 50 && Printed.Count < lines; i++) System.Threading.Thread.Sleep(100);
         return string.Join("\n", Printed);
     }
 
