@@ -34,6 +34,13 @@ class Player
         }
     }
 
+    /// <summary>The commands that open level n (1 to 20) from the menu's grid.</summary>
+    public static string[] Level(int n, params string[] then)
+    {
+        string[] open = { "pref levelComplCount " + n, "click 600 250", "wait 0.5", "click " + (90 + (n - 1) % 5 * 90) + " " + (90 + (n - 1) / 5 * 100), "wait 0.1" };
+        return open.Concat(then).ToArray();
+    }
+
     public static ProcessStartInfo Start(string dll, string argument)
     {
         ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };

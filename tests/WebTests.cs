@@ -1,19 +1,16 @@
-using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
 public class WebTests
 {
-    static readonly string[] ToLevel2 = { "pref levelComplCount 2", "click 600 250", "wait 0.5", "click 180 90", "wait 0.1" };
-
     [Fact]
     public void FeedbackIsPostedAndTheDialogThenStaysAway()
     {
         using (Server server = new Server())
         {
-            string output = new Player { Server = server.Url }.Play(ToLevel2.Concat(new[] {
+            string output = new Player { Server = server.Url }.Play(Player.Level(2,
                 "click 260 320", "click 500 330", "type", "click 500 330", "show",
-                "type too hard", "click 500 330", "wait 0.1", "show", "click 400 290", "wait 0.1", "show" }).ToArray());
+                "type too hard", "click 500 330", "wait 0.1", "show", "click 400 290", "wait 0.1", "show"));
             string[] screens = Player.Screens(output);
             Assert.Contains("gui Button (403,311,208,45) \"Submit\"", screens[0]);
             Assert.Contains("\"Thank you.\\nMessage sent.\"", screens[1]);
@@ -27,7 +24,7 @@ public class WebTests
     [Fact]
     public void FeedbackShowsTheErrorWhenTheServerCannotBeReached()
     {
-        string screen = new Player().Play(ToLevel2.Concat(new[] { "click 260 320", "type too hard", "click 500 330", "wait 0.1", "show" }).ToArray());
+        string screen = new Player().Play(Player.Level(2, "click 260 320", "type too hard", "click 500 330", "wait 0.1", "show"));
         Assert.Contains("\"Error!\\nCan not connect to the server.\"", screen);
     }
 
@@ -37,7 +34,7 @@ public class WebTests
     [InlineData("click 260 320", "click 290 330", false)]
     public void EachWayOutStoresThePrefAndReloads(string first, string second, bool rated)
     {
-        string output = new Player { Lang = "ru_RU.UTF-8" }.Play(ToLevel2.Concat(new[] { "show", first, second, "wait 0.1", "show" }).ToArray());
+        string output = new Player { Lang = "ru_RU.UTF-8" }.Play(Player.Level(2, "show", first, second, "wait 0.1", "show"));
         string[] screens = Player.Screens(output);
         Assert.Contains("\"Вам нравится эта игра?\"", screens[0]);
         Assert.Equal(2, Regex.Matches(output, "^scene 2 level2", RegexOptions.Multiline).Count);

@@ -313,7 +313,7 @@ namespace UnityEngine
             if (o.destroyed) return;
             o.destroyed = true;
             GameObject go = o as GameObject;
-            if (go == null) return;
+            if (ReferenceEquals(go, null)) return;
             objects.Remove(go);
             foreach (Transform child in go.transform.children) Kill(child.gameObject);
         }

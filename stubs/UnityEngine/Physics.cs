@@ -74,6 +74,12 @@ namespace UnityEngine
                     List<Collider> blocking = own == null || own.isTrigger ? new List<Collider>()
                         : all.Where(c => c.gameObject != own.gameObject && !c.isTrigger && own.Overlaps(next, c)).ToList();
                     if (blocking.Count == 0) { body.transform.position = next; continue; }
+                    // The body moves up to the nearest blocker, so that it rests touching it.
+                    Vector3 at = body.transform.position;
+                    float direction = Math.Sign(v[axis]);
+                    float touching = blocking.Select(c => c.transform.position[axis] - direction * (Math.Abs(c.transform.localScale[axis]) + Math.Abs(own.transform.localScale[axis])) / 2)
+                        .OrderBy(t => t * direction).First();
+                    if ((touching - at[axis]) * direction > 0) { at[axis] = touching; body.transform.position = at; }
                     v[axis] = 0;
                     foreach (Collider c in blocking) nowContacts[Pair(own, c)] = new[] { own, c };
                 }
