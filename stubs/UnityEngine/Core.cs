@@ -180,8 +180,6 @@ namespace UnityEngine
 
         public Transform Find(string name) { return children.FirstOrDefault(c => c.alive && c.name == name); }
         public Transform FindChild(string name) { return Find(name); }
-
-        internal override Component Clone() { throw new InvalidOperationException("a Transform is not copied"); }
     }
 
     public class MonoBehaviour : Component

@@ -116,9 +116,9 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Escape, Return, Space, Backspace }
+    public enum KeyCode { None, Escape }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {

@@ -35,13 +35,6 @@ namespace UnityEngine
             get { return shared ?? (shared = new Material(null)); }
             set { shared = value; }
         }
-
-        internal override Component Clone()
-        {
-            Renderer copy = (Renderer)base.Clone();
-            if (shared != null) copy.shared = new Material(shared.shader) { mainTexture = shared.mainTexture, color = shared.color };
-            return copy;
-        }
     }
 
     public sealed class LineRenderer : Renderer
@@ -69,7 +62,6 @@ namespace UnityEngine
 
     public sealed class GUITexture : Component
     {
-        public Texture texture;
         public Rect pixelInset;
     }
 
