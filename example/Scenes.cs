@@ -75,7 +75,8 @@ static class Scenes
 
     /// <summary>
     /// The cannon at the lower left holds the ball on a box; three more boxes hold two bombs and
-    /// the hammer; the cubes stand on a shelf at the upper left.
+    /// the hammer; the cubes stand on a shelf at the upper left; a second cannon at the right has
+    /// another ball ("bollOthe") on a box above it.
     /// </summary>
     static void Level(int index)
     {
@@ -83,20 +84,12 @@ static class Scenes
         Obj("wall", 16.5f, 0, 1, 20).AddComponent<BoxCollider>();
         Obj("wall", -16.5f, 0, 1, 20).AddComponent<BoxCollider>();
 
-        GameObject cannon = Obj("speedTrg", -12, -6, 2, 2);
-        cannon.AddComponent<BoxCollider>().isTrigger = true;
-        Audio(cannon, "cannon", 0.5f);
-        cannon.AddComponent<addForceOn>();
-        Child(cannon, "pushkaCell", 1.5f, 0);
-
+        Cannon(-12, -6);
         GameObject ballBox = Box("ballBox", "destrBox", -12, -3);
-        GameObject ball = Obj("Sphere", -12, -2, tag: "boll");
-        ball.AddComponent<Rigidbody>();
-        ball.AddComponent<SphereCollider>();
+        GameObject ball = Ball("Sphere", "boll", -12, -2);
         Audio(ball, "boll", 0.3f);
         Hud(ball);
-        GameObject plane = Child(ball, "Plane", 0, 0);
-        plane.AddComponent<Renderer>().material.mainTexture = new Texture("ezhik");
+        GameObject plane = ball.transform.Find("Plane").gameObject;
         Ezhik_transformation curl = plane.AddComponent<Ezhik_transformation>();
         curl.AnimationGroupe = Textures("groupe", 8);
         curl.AnimationUnGroupe = Textures("ungroupe", 8);
@@ -122,7 +115,11 @@ static class Scenes
         join.sndJoin = Obj("ropeAnchor", 8, 5).transform;
 
         Obj("glaz", 0, 8).AddComponent<glazMove>();
-        bezierTriangle triangle = Obj("triangle", 12, 6).AddComponent<bezierTriangle>();
+        Cannon(13, 2);
+        Box("otheBox", "destrBox", 13, 5);
+        Ball("bollOthe", "bollOthe", 13, 6);
+
+        bezierTriangle triangle = Obj("triangle", 12, 8).AddComponent<bezierTriangle>();
         triangle.p0 = new Vector3(0, 0, 0);
         triangle.p1 = new Vector3(1, 2, 0);
         triangle.p2 = new Vector3(2, 0, 0);
@@ -148,6 +145,24 @@ static class Scenes
             dialog.next_button = new Texture("next_button");
             dialog.BoxMenu = new Texture("BoxMenu");
         }
+    }
+
+    static void Cannon(float x, float y)
+    {
+        GameObject cannon = Obj("speedTrg", x, y, 2, 2);
+        cannon.AddComponent<BoxCollider>().isTrigger = true;
+        Audio(cannon, "cannon", 0.5f);
+        cannon.AddComponent<addForceOn>();
+        Child(cannon, "pushkaCell", 1.5f, 0);
+    }
+
+    static GameObject Ball(string name, string tag, float x, float y)
+    {
+        GameObject ball = Obj(name, x, y, tag: tag);
+        ball.AddComponent<Rigidbody>();
+        ball.AddComponent<SphereCollider>();
+        Child(ball, "Plane", 0, 0).AddComponent<Renderer>().material.mainTexture = new Texture("ezhik");
+        return ball;
     }
 
     static void Bomb(float x)

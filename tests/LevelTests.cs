@@ -74,6 +74,13 @@ public class LevelTests
         Assert.Equal(1, Count(output, "^sound cannon on speedTrg"));
     }
 
+    [Fact]
+    public void CannonTakesAnotherBallAgain()
+    {
+        string output = new Player().Play(Player.Level(1, "drag 712 192 712 50", "click 712 120", "wait 9.5"));
+        Assert.Equal(2, Count(output, "^sound cannon on speedTrg"));
+    }
+
     [Theory]
     [InlineData(5, 1019, 1098)]
     [InlineData(3, 1009, 1009)]
