@@ -29,7 +29,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original is Component ? ((Component)original).gameObject : (GameObject)original;
+            GameObject source = ObjectOf(original);
             GameObject copy = source.Copy(null);
             copy.name = source.name + "(Clone)";
             copy.transform.position = position;
@@ -47,9 +47,10 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target is Component ? ((Component)target).gameObject : (GameObject)target;
-            go.transform.root.gameObject.kept = true;
+            ObjectOf(target).transform.root.gameObject.kept = true;
         }
+
+        static GameObject ObjectOf(Object o) { return o is Component ? ((Component)o).gameObject : (GameObject)o; }
     }
 
     public sealed class GameObject : Object
