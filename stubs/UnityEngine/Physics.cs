@@ -47,7 +47,7 @@ namespace UnityEngine
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-        static HashSet<string> contacts = new HashSet<string>(), triggers = new HashSet<string>();
+        static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>(), triggers = new HashSet<(Collider, Collider)>();
 
         static List<Collider> Colliders() { return Engine.Live().Select(o => o.collider).Where(c => c != null).ToList(); }
 
@@ -59,8 +59,8 @@ namespace UnityEngine
         internal static void Step()
         {
             List<Collider> all = Colliders();
-            var nowContacts = new Dictionary<string, Collider[]>();
-            var nowTriggers = new Dictionary<string, Collider[]>();
+            var nowContacts = new HashSet<(Collider, Collider)>();
+            var nowTriggers = new HashSet<(Collider, Collider)>();
             foreach (Rigidbody body in Engine.Live().Select(o => o.rigidbody).Where(b => b != null && !b.isKinematic).ToList())
             {
                 body.velocity = body.velocity + gravity * Engine.FrameTime;
@@ -81,32 +81,30 @@ namespace UnityEngine
                         .OrderBy(t => t * direction).First();
                     if ((touching - at[axis]) * direction > 0) { at[axis] = touching; body.transform.position = at; }
                     v[axis] = 0;
-                    foreach (Collider c in blocking) nowContacts[Pair(own, c)] = new[] { own, c };
+                    foreach (Collider c in blocking) nowContacts.Add(Pair(own, c));
                 }
                 body.velocity = v;
                 if (own != null)
                     foreach (Collider c in all.Where(c => c.gameObject != own.gameObject && (c.isTrigger || own.isTrigger) && own.Overlaps(own.transform.position, c)))
-                        nowTriggers[Pair(own, c)] = new[] { own, c };
+                        nowTriggers.Add(Pair(own, c));
             }
-            foreach (var pair in nowContacts.Where(p => !contacts.Contains(p.Key)))
-            {
-                Send(pair.Value[0], "OnCollisionEnter", new Collision { gameObject = pair.Value[1].gameObject });
-                Send(pair.Value[1], "OnCollisionEnter", new Collision { gameObject = pair.Value[0].gameObject });
-            }
-            foreach (var pair in nowTriggers.Where(p => !triggers.Contains(p.Key)))
-            {
-                Send(pair.Value[0], "OnTriggerEnter", pair.Value[1]);
-                Send(pair.Value[1], "OnTriggerEnter", pair.Value[0]);
-            }
-            contacts = new HashSet<string>(nowContacts.Keys);
-            triggers = new HashSet<string>(nowTriggers.Keys);
+            Enter(nowContacts, contacts, "OnCollisionEnter", other => new Collision { gameObject = other.gameObject });
+            Enter(nowTriggers, triggers, "OnTriggerEnter", other => other);
+            contacts = nowContacts;
+            triggers = nowTriggers;
         }
 
-        static string Pair(Collider a, Collider b)
+        /// <summary>Sends the message to both objects of each pair that was not in touch in the last frame.</summary>
+        static void Enter(HashSet<(Collider, Collider)> now, HashSet<(Collider, Collider)> before, string message, Func<Collider, object> about)
         {
-            int x = a.GetHashCode(), y = b.GetHashCode();
-            return Math.Min(x, y) + ":" + Math.Max(x, y);
+            foreach (var (a, b) in now.Where(p => !before.Contains(p)))
+            {
+                Send(a, message, about(b));
+                Send(b, message, about(a));
+            }
         }
+
+        static (Collider, Collider) Pair(Collider a, Collider b) { return a.GetHashCode() <= b.GetHashCode() ? (a, b) : (b, a); }
 
         static void Send(Collider to, string message, object arg)
         {
