@@ -120,7 +120,7 @@ static class Program
         foreach (GameObject o in Engine.Live())
         {
             string s = "object " + PathOf(o.transform) + " " + o.transform.position;
-            float angle = o.transform.rotation.zAngle;
+            float angle = o.transform.rotation.eulerAngles.z;
             if (Math.Abs(angle) > 0.01f && Math.Abs(angle - 360) > 0.01f) s += string.Format(" rot {0:0.0}", angle);
             if (o.transform.localScale != new Vector3(1, 1, 1)) s += " scale " + o.transform.localScale;
             Renderer r = o.renderer;

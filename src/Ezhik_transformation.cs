@@ -51,8 +51,8 @@ public class Ezhik_transformation : MonoBehaviour {
 			if (EzhikActive == false && EzhikIsBall == true && Time.time > EzhikStaticTime+1) {
 
 				Quaternion sphereRotation = SphereObj.transform.rotation;
-				// This writes a raw quaternion component, not an angle in degrees.
-				sphereRotation.z = 180;
+				// Turns the sphere to 180 degrees about z, keeping its x and y angles.
+				sphereRotation = Quaternion.Euler(new Vector3(sphereRotation.eulerAngles.x, sphereRotation.eulerAngles.y, 180));
 				SphereObj.transform.rotation = sphereRotation;
 
 				Vector3 ezhikScale = transform.localScale;

@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Rating dialog shown until the "RateIt" pref exists. Pos 0 asks, 1 asks for a store rating, 2
-/// takes feedback text, 3 shows the send result.
+/// takes feedback text, 4 waits for it to be sent, 3 shows the send result.
 /// </summary>
 public class RateIt : MonoBehaviour {
 	public GUISkin mySkin1;
@@ -213,9 +213,9 @@ public class RateIt : MonoBehaviour {
 		            audio.Play();
 		            if(stringToEdit != "..." && stringToEdit != "" ){
 		            StartCoroutine(SendAbuse());
-			            // Pos changes as soon as sending starts. SendError is still false then, so
-			            // the success text shows until the request finishes.
-			            Pos = 3;
+			            // Pos 4 shows no result and no button until SendAbuse has the reply and sets
+			            // Pos 3, so the next button cannot reload the level while the request runs.
+			            Pos = 4;
 		            }
 				}
 			}else if( Pos == 3){
@@ -259,5 +259,6 @@ public class RateIt : MonoBehaviour {
 		}else{
 			SendError = false;
 		}
+		Pos = 3;
 	}
 }

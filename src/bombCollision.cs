@@ -40,7 +40,7 @@ public class bombCollision : MonoBehaviour {
 		// The score shows only after a box hit and stays on screen until this object is destroyed.
 		if (collOn == true){
 			var  mPosition = Camera.mainCamera.WorldToScreenPoint(transform.position);
-			grupRect = new  Rect (mPosition.x, mPosition.y, 160, 60);
+			grupRect = new  Rect (mPosition.x, Screen.height - mPosition.y, 160, 60);
 			GUI.Box(grupRect, string.Empty + starScore);
 		}
 	}
@@ -105,7 +105,8 @@ public class bombCollision : MonoBehaviour {
 	 	var  clon2 = Instantiate(fx2, destroyWall.transform.position, destroyWall.transform.rotation);
                       if (!audio.isPlaying) audio.Play();
 		Destroy(destroyWall);
-		// Waiting for the clip's length lets the boom sound finish before the piece is removed.
-		Destroy(gameObject, audio.clip.length);
+		// Waiting for the clip's length at its pitch lets the boom sound finish before the piece is
+		// removed.
+		Destroy(gameObject, audio.clip.length / audio.pitch);
 	}
 }

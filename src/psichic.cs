@@ -45,7 +45,7 @@ public class psichic : MonoBehaviour
         gravity.y = -9.81f;
         Physics.gravity = gravity;
         Quaternion rotation = transform.rotation;
-        rotation.z = 180;
+        rotation = Quaternion.Euler(new Vector3(rotation.eulerAngles.x, rotation.eulerAngles.y, 180));
         transform.rotation = rotation;
 
         float _scW = 0 + Screen.width;

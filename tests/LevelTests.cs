@@ -22,6 +22,7 @@ public class LevelTests
     {
         string screen = new Player().Play(Player.Level(1, "show"));
         Assert.Contains("gui Box (640,7,140,60) \"\\n999\"", screen);
+        Assert.Contains(" rot 180.0 ", Player.Line(screen, "object Sphere "));
         Assert.Equal(2, Count(new Player().Play(Player.Level(1, "click 150 40", "wait 0.1")), "^scene 1 level1"));
         string home = new Player().Play(Player.Level(1, "click 60 40", "wait 0.1", "show"));
         Assert.Contains("in scene 0 menu", home);
@@ -86,14 +87,14 @@ public class LevelTests
     [InlineData(3, 1009, 1009)]
     public void BombOnABoxScores(int level, int least, int most)
     {
-        string[] screens = Player.Screens(new Player().Play(Player.Level(level, "click " + BombBox, "wait 1", "show", "wait 1.6", "show")));
+        string[] screens = Player.Screens(new Player().Play(Player.Level(level, "click " + BombBox, "wait 1", "show", "wait 2", "show")));
         Assert.Contains("object fx(Clone)", screens[0]);
         Assert.Contains("object fx2(Clone)", screens[0]);
         Assert.DoesNotContain("object boxIn", screens[0]);
         Assert.Contains("playing boom", Player.Line(screens[0], "object bomb (-4.00"));
         int score = int.Parse(Regex.Match(screens[0], "gui Box \\(640,7,140,60\\) \"\\\\n(\\d+)\"").Groups[1].Value);
         Assert.InRange(score, least, most);
-        Assert.Contains("gui Box (304,216,160,60) \"" + (score - 999) + "\"", screens[0]);
+        Assert.Contains("gui Box (304,264,160,60) \"" + (score - 999) + "\"", screens[0]);
         Assert.DoesNotContain("object bomb (-4.00", screens[1]);
     }
 

@@ -58,8 +58,19 @@ namespace UnityEngine
             return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(h));
         }
 
-        /// <summary>The angle about z in degrees, 0 to 360.</summary>
-        public float zAngle { get { return (float)((Math.Atan2(2 * (w * z + x * y), 1 - 2 * (y * y + z * z)) * 180 / Math.PI + 360) % 360); } }
+        /// <summary>The angles about x, y and z in degrees, 0 to 360, that Euler turns back into this rotation.</summary>
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                double ex = Math.Asin(Math.Max(-1, Math.Min(1, 2 * (w * x - y * z))));
+                double ey = Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+                double ez = Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+                return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
+            }
+        }
+
+        static float Degrees(double radians) { return (float)((radians * 180 / Math.PI + 360) % 360); }
 
         // Unity normalises a rotation written component by component when it is assigned.
         internal Quaternion normalized
