@@ -174,7 +174,7 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
-            set { localRotation = parentTransform == null ? value.normalized : parentTransform.rotation.inverse * value.normalized; }
+            set { localRotation = parentTransform == null ? value : parentTransform.rotation.inverse * value; }
         }
 
         public Vector3 right { get { return rotation * Vector3.right; } }

@@ -72,16 +72,6 @@ namespace UnityEngine
 
         static float Degrees(double radians) { return (float)((radians * 180 / Math.PI + 360) % 360); }
 
-        // Unity normalises a rotation written component by component when it is assigned.
-        internal Quaternion normalized
-        {
-            get
-            {
-                float m = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
-                return m == 0 ? identity : new Quaternion(x / m, y / m, z / m, w / m);
-            }
-        }
-
         internal Quaternion inverse { get { return new Quaternion(-x, -y, -z, w); } }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
