@@ -23,13 +23,10 @@ public class RateIt : MonoBehaviour {
 	private float hScale;
 
 	public void Start () {
-		float r_width  = 0 + Screen.width;
-        float r_height = 0 + Screen.height;
-
         // The layout is authored for 960x640 and scaled to the screen. At 1920x1080 the scale is 2
         // x 1.6875.
-        wScale = 0 + r_width  / 960;
-        hScale = 0 + r_height / 640;
+        wScale = Screen.width / 960f;
+        hScale = Screen.height / 640f;
     	scale = new Vector2(wScale, hScale);
     	Pos = 0;
 	}

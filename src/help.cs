@@ -17,12 +17,10 @@ public class help : MonoBehaviour {
 	}
 	
 	public void Start() {
-        float rat = (float)0 + (float)Screen.width;
-        float rat2 = (float)0 + (float)Screen.height;
         // Maps the 960x640 layout to the screen; a 1920x1280 screen gives a scale of 2 on both
         // axes.
-        wScale = 0 + rat / 960;
-        hScale = 0 + rat2 / 640;
+        wScale = Screen.width / 960f;
+        hScale = Screen.height / 640f;
         scale = new Vector2(wScale, hScale);
     }
 	

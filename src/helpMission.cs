@@ -127,10 +127,8 @@ public class helpMission : MonoBehaviour {
     
     
     public void Start() {
-        float rat = (float)0 + (float)Screen.width;
-        float rat2 = (float)0 + (float)Screen.height;
-        wScale = 0 + rat / 960;
-        hScale = 0 + rat2 / 640;
+        wScale = Screen.width / 960f;
+        hScale = Screen.height / 640f;
         scale = new Vector2(wScale, hScale);
 
         // helpViev is written when the tutorial ends, so the hints show on each run until it has

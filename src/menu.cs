@@ -121,11 +121,9 @@ public class menu : MonoBehaviour {
         // -120, and the next pass snaps it back to -130.
         grupRectX = -800;
         
-        float rat = (float)0 + (float)Screen.width;
-        float rat2 = (float)0 + (float)Screen.height;
         // The menu layout is 800x480, unlike the 960x640 help screens.
-        wScale = 0 + rat / 800;
-        hScale = 0 + rat2 / 480;
+        wScale = Screen.width / 800f;
+        hScale = Screen.height / 480f;
         scale = new Vector2(wScale, hScale);
     }
 	

@@ -13,10 +13,8 @@ public class menuZaborPos : MonoBehaviour {
 	}
 	
 	public void Start() {
-        float rat = (float)0 + (float)Screen.width;
-        float rat2 = (float)0 + (float)Screen.height;
-        wScale = 0 + rat / 800;
-        hScale = 0 + rat2 / 480;
+        wScale = Screen.width / 800f;
+        hScale = Screen.height / 480f;
         scale = new Vector2(wScale, hScale);
 
         // Only x is scaled, by width / 800, once at start: x = 2 becomes 4 on a 1600-wide screen.

@@ -48,12 +48,10 @@ public class psichic : MonoBehaviour
         rotation = Quaternion.Euler(new Vector3(rotation.eulerAngles.x, rotation.eulerAngles.y, 180));
         transform.rotation = rotation;
 
-        float _scW = 0 + Screen.width;
-        float _scH = 0 + Screen.height;
         // GUI rects below are laid out for an 800x480 screen; at 1600x960 this gives wScale =
         // hScale = 2.
-        wScale = 0 + _scW / 800;
-        hScale = 0 + _scH / 480;
+        wScale = Screen.width / 800f;
+        hScale = Screen.height / 480f;
         scale = new Vector2(wScale,hScale);
         
         SphereCollider sph = null;
