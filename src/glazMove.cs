@@ -22,16 +22,12 @@ public class glazMove : MonoBehaviour {
 	public void Update() {
         // Follows the ball's x scaled down: a ball x of 100 puts this at 13.7 + 100 * 0.015 =
         // 15.2.
-        float posX = startPosX + bollObj.transform.position.x * coffX;
-        Vector3 pointX = transform.position ;
-pointX.x = posX;
-transform.position = pointX;
+        Vector3 point = transform.position;
+        point.x = startPosX + bollObj.transform.position.x * coffX;
 
         // With coffY negative, subtracting makes this rise with the ball: a ball y of 10 gives
         // -14.1 + 0.3 = -13.8.
-        float posY = startPosY - bollObj.transform.position.y * coffY;
-        Vector3 pointY = transform.position ;
-pointY.y = posY;
-transform.position = pointY;
+        point.y = startPosY - bollObj.transform.position.y * coffY;
+        transform.position = point;
     }
 }

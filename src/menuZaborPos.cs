@@ -18,10 +18,9 @@ public class menuZaborPos : MonoBehaviour {
         scale = new Vector2(wScale, hScale);
 
         // Only x is scaled, by width / 800, once at start: x = 2 becomes 4 on a 1600-wide screen.
-        float pos = transform.position.x * scale.x;
-        Vector3 point = transform.position ;
-point.x = pos;
-transform.position = point;
+        Vector3 point = transform.position;
+        point.x *= scale.x;
+        transform.position = point;
     }
 	
 }
