@@ -63,8 +63,8 @@ public class bombCollision : MonoBehaviour {
                     if (!audio.isPlaying) audio.Play();
 					
 				
-	 	var  clon1 = Instantiate(fx, transform.position, transform.rotation);
-	 	var  clon2 = Instantiate(fx2, transform.position, transform.rotation);
+	 	Instantiate(fx, transform.position, transform.rotation);
+	 	Instantiate(fx2, transform.position, transform.rotation);
 	 	destroyWall = collision.gameObject;
 		// Hides the piece and stops it colliding and moving, so it can linger while the boom sound
 		// plays.
@@ -77,8 +77,8 @@ public class bombCollision : MonoBehaviour {
 					audio.clip = boomSound;
 		 			audio.pitch =  Random.Range(0.8f, 1.2f);		
                     if (!audio.isPlaying) audio.Play();
-	 	var  clon3 = Instantiate(fx, transform.position, transform.rotation);
-	 	var  clon4 = Instantiate(fx2, transform.position, transform.rotation);
+	 	Instantiate(fx, transform.position, transform.rotation);
+	 	Instantiate(fx2, transform.position, transform.rotation);
 	 	destroyWall = collision.gameObject;
 		transform.Find("Plane").renderer.enabled =  false ;
 		transform.collider.isTrigger =  true ;
@@ -101,8 +101,8 @@ public class bombCollision : MonoBehaviour {
 	/// destroyWall must be set before this is called.
 	/// </summary>
 	public  void  DestroyOn (){
-	 	var  clon1 = Instantiate(fx, destroyWall.transform.position, destroyWall.transform.rotation);
-	 	var  clon2 = Instantiate(fx2, destroyWall.transform.position, destroyWall.transform.rotation);
+	 	Instantiate(fx, destroyWall.transform.position, destroyWall.transform.rotation);
+	 	Instantiate(fx2, destroyWall.transform.position, destroyWall.transform.rotation);
                       if (!audio.isPlaying) audio.Play();
 		Destroy(destroyWall);
 		// Waiting for the clip's length at its pitch lets the boom sound finish before the piece is

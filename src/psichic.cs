@@ -54,9 +54,6 @@ public class psichic : MonoBehaviour
         hScale = Screen.height / 480f;
         scale = new Vector2(wScale,hScale);
         
-        SphereCollider sph = null;
-        sph = GetComponent("SphereCollider") as SphereCollider;
-        
         // pScore is static, so every scene that runs Start resets the shared value to 999.
         pScore = 999;
         gameObject.AddComponent(typeof(LineRenderer));

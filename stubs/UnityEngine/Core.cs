@@ -77,7 +77,6 @@ namespace UnityEngine
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c)); }
-        public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
         public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 
         public Component AddComponent(Type type)
@@ -132,7 +131,6 @@ namespace UnityEngine
         public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-        public Component GetComponent(string type) { return gameObject.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 
         internal virtual Component Clone()
