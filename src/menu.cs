@@ -284,11 +284,11 @@ public class menu : MonoBehaviour {
             // scrolls toward page 1 (moveUp); dragging up scrolls toward page 2 (moveDown).
             if (Input.GetTouch(0).phase == TouchPhase.Moved)
             {
-                if (!(beginTouch.y - Input.GetTouch(0).position.y <= 20))
-                    if (!(Input.GetTouch(0).position.y >= beginTouch.y))
+                if (beginTouch.y - Input.GetTouch(0).position.y > 20)
+                    if (Input.GetTouch(0).position.y < beginTouch.y)
                     {
                         moveTime = Time.time;
-                        if (!(beginTouch.y <= Input.GetTouch(0).position.y))
+                        if (beginTouch.y > Input.GetTouch(0).position.y)
                         {
                             if (grupRectY <= 0)
                             {
@@ -298,7 +298,7 @@ public class menu : MonoBehaviour {
                             }
                         }
 
-                        if (!(beginTouch.y >= Input.GetTouch(0).position.y))
+                        if (beginTouch.y < Input.GetTouch(0).position.y)
                         {
                             if (grupRectY >= -500)
                             {
@@ -308,11 +308,11 @@ public class menu : MonoBehaviour {
                         }
                     }
 
-                if (!(beginTouch.y - Input.GetTouch(0).position.y >= -20))
-                    if (!(Input.GetTouch(0).position.y <= beginTouch.y))
+                if (beginTouch.y - Input.GetTouch(0).position.y < -20)
+                    if (Input.GetTouch(0).position.y > beginTouch.y)
                     {
                         moveTime = Time.time;
-                        if (!(beginTouch.y <= Input.GetTouch(0).position.y))
+                        if (beginTouch.y > Input.GetTouch(0).position.y)
                         {
                             if (grupRectY <= 0)
                             {
@@ -321,7 +321,7 @@ public class menu : MonoBehaviour {
                             }
                         }
 
-                        if (!(beginTouch.y >= Input.GetTouch(0).position.y))
+                        if (beginTouch.y < Input.GetTouch(0).position.y)
                         {
                             if (grupRectY >= -500)
                             {
@@ -336,14 +336,14 @@ public class menu : MonoBehaviour {
             // On release, a swipe of more than 20 px sets a glide speed of 40 per frame.
             if (Input.GetTouch(0).phase == TouchPhase.Ended)
             {
-                if (!(beginTouch.y - Input.GetTouch(0).position.y >= -20))
-                    if (!(Input.GetTouch(0).position.y <= beginTouch.y))
+                if (beginTouch.y - Input.GetTouch(0).position.y < -20)
+                    if (Input.GetTouch(0).position.y > beginTouch.y)
                     {
                         coff = 40;
                     }
 
-                if (!(beginTouch.y - Input.GetTouch(0).position.y <= 20))
-                    if (!(Input.GetTouch(0).position.y >= beginTouch.y))
+                if (beginTouch.y - Input.GetTouch(0).position.y > 20)
+                    if (Input.GetTouch(0).position.y < beginTouch.y)
                     {
                         coff = -40;
                     }
