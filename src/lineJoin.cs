@@ -5,8 +5,6 @@ public class lineJoin : MonoBehaviour {
     public Transform fstJoin;
     public Transform sndJoin;
 	
-	public lineJoin() {}
-	
 	/// <summary>
 	/// Both ends are set every frame so the line keeps following the two transforms as they move.
 	/// </summary>

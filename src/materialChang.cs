@@ -7,8 +7,6 @@ public class materialChang : MonoBehaviour {
     /// </summary>
     public Texture[] textureBoll;
 	
-	public materialChang() {}
-	
 	public void Start() {
     }
 	

@@ -3,11 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class menuSkale : MonoBehaviour {
 
-	public menuSkale () 
-	{
-		
-	}
-	
 	public void Start ()
 	{		
 		// pixelInset is authored for 800x480 and each field is scaled on its own axis: x = 400

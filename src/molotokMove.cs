@@ -6,8 +6,6 @@ public class molotokMove : MonoBehaviour {
     public Vector3 startPoss;
     public bool posOn;
 	
-	public molotokMove() {}
-	
 	/// <summary>
 	/// The rest position is taken 1 s after start, so motion before then plays no sound.
 	/// </summary>
