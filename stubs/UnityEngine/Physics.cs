@@ -47,7 +47,7 @@ namespace UnityEngine
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-        static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>(), triggers = new HashSet<(Collider, Collider)>();
+        static HashSet<(Collider, Collider)> contacts = Pairs(), triggers = Pairs();
 
         static List<Collider> Colliders() { return Engine.Live().Select(o => o.collider).Where(c => c != null).ToList(); }
 
@@ -59,8 +59,8 @@ namespace UnityEngine
         internal static void Step()
         {
             List<Collider> all = Colliders();
-            var nowContacts = new HashSet<(Collider, Collider)>();
-            var nowTriggers = new HashSet<(Collider, Collider)>();
+            var nowContacts = Pairs();
+            var nowTriggers = Pairs();
             foreach (Rigidbody body in Engine.Live().Select(o => o.rigidbody).Where(b => b != null && !b.isKinematic).ToList())
             {
                 body.velocity = body.velocity + gravity * Engine.FrameTime;
@@ -81,12 +81,12 @@ namespace UnityEngine
                         .OrderBy(t => t * direction).First();
                     if ((touching - at[axis]) * direction > 0) { at[axis] = touching; body.transform.position = at; }
                     v[axis] = 0;
-                    foreach (Collider c in blocking) nowContacts.Add(Pair(own, c));
+                    foreach (Collider c in blocking) nowContacts.Add((own, c));
                 }
                 body.velocity = v;
                 if (own != null)
                     foreach (Collider c in all.Where(c => c.gameObject != own.gameObject && (c.isTrigger || own.isTrigger) && own.Overlaps(own.transform.position, c)))
-                        nowTriggers.Add(Pair(own, c));
+                        nowTriggers.Add((own, c));
             }
             Enter(nowContacts, contacts, "OnCollisionEnter", other => new Collision { gameObject = other.gameObject });
             Enter(nowTriggers, triggers, "OnTriggerEnter", other => other);
@@ -104,7 +104,18 @@ namespace UnityEngine
             }
         }
 
-        static (Collider, Collider) Pair(Collider a, Collider b) { return a.GetHashCode() <= b.GetHashCode() ? (a, b) : (b, a); }
+        /// <summary>A set in which (a, b) and (b, a) are one pair.</summary>
+        static HashSet<(Collider, Collider)> Pairs() { return new HashSet<(Collider, Collider)>(new EitherOrder()); }
+
+        sealed class EitherOrder : IEqualityComparer<(Collider, Collider)>
+        {
+            public bool Equals((Collider, Collider) p, (Collider, Collider) q)
+            {
+                return ReferenceEquals(p.Item1, q.Item1) && ReferenceEquals(p.Item2, q.Item2) || ReferenceEquals(p.Item1, q.Item2) && ReferenceEquals(p.Item2, q.Item1);
+            }
+
+            public int GetHashCode((Collider, Collider) p) { return p.Item1.GetHashCode() ^ p.Item2.GetHashCode(); }
+        }
 
         static void Send(Collider to, string message, object arg)
         {
