@@ -1,5 +1,6 @@
 using System.Linq;
 using Xunit;
+using static Player;
 
 public class HelpTests
 {
@@ -21,8 +22,8 @@ public class HelpTests
     {
         const string First = "(67,113,213,143)";
         string[] screens = Player.Screens(new Player().Play(Player.Level(1,
-            "show", "wait 4", "show", "wait 3.1", "show", "wait 1", "show", "click 112 312", "wait 0.1", "show",
-            "wait 4.1", "show", "wait 1", "show", "click 304 228", "wait 0.1", "show", "wait 3.1", "show",
+            "show", "wait 4", "show", "wait 3.1", "show", "wait 1", "show", "click " + BallBox, "wait 0.1", "show",
+            "wait 4.1", "show", "wait 1", "show", "click " + BombBox, "wait 0.1", "show", "wait 3.1", "show",
             "click 150 40", "wait 0.1", "show")));
         string[] expected = {
             First + " \"Hello!\\nI am Frodo.\"", First + " \"Please help\\nme get home\"",

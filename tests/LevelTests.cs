@@ -2,14 +2,10 @@ using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Player;
 
 public class LevelTests
 {
-    // Screen points of the level's pieces at 800x480.
-    const string Cannon = "112 384", BallBox = "112 312", BombBox = "304 228", BoxIn = "304 288", PalkaBox = "448 228", HammerBox = "592 228";
-
-    static int Count(string output, string pattern) { return Regex.Matches(output, pattern, RegexOptions.Multiline).Count; }
-
     static void AssertPitches(string output, string sound)
     {
         MatchCollection played = Regex.Matches(output, "^sound " + sound + " pitch (\\S+)$", RegexOptions.Multiline);

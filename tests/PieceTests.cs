@@ -1,11 +1,10 @@
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Player;
 
 public class PieceTests
 {
-    const string BallBox = "112 312", HammerBox = "592 228";
-
     [Fact]
     public void HedgehogUncurlsStandingStillAndCurlsMoving()
     {
@@ -43,7 +42,7 @@ public class PieceTests
     {
         // Landing on its box at the start, 0.5 s after the box is smashed, landing on the ground, then none.
         string output = new Player().Play(Player.Level(1, "wait 1", "click " + HammerBox, "wait 0.44", "show", "wait 0.1", "show", "wait 2", "show", "wait 2"));
-        int[] sounds = output.Split("screen at").Select(p => Regex.Matches(p, "^sound \\S+ on molotok", RegexOptions.Multiline).Count).ToArray();
+        int[] sounds = output.Split("screen at").Select(p => Count(p, "^sound \\S+ on molotok")).ToArray();
         Assert.Equal(new[] { 1, 1, 1, 0 }, sounds);
     }
 

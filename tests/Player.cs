@@ -11,6 +11,9 @@ using System.Text.RegularExpressions;
 /// <summary>Plays the host as a player would: typed commands in, what it prints out.</summary>
 class Player
 {
+    // Screen points of the level's pieces at 800x480.
+    public const string Cannon = "112 384", BallBox = "112 312", BombBox = "304 228", BoxIn = "304 288", PalkaBox = "448 228", HammerBox = "592 228";
+
     public string Size;
     public string Lang = "en_US.UTF-8";
     /// <summary>Where the game's web server is; by default a loopback port where nothing listens.</summary>
@@ -66,6 +69,9 @@ class Player
     {
         return screen.Split('\n').FirstOrDefault(l => l.StartsWith(start));
     }
+
+    /// <summary>How many lines of the output match the pattern.</summary>
+    public static int Count(string output, string pattern) { return Regex.Matches(output, pattern, RegexOptions.Multiline).Count; }
 
     /// <summary>The position of the named object in a screen.</summary>
     public static float[] Position(string screen, string name)

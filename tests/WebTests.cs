@@ -37,7 +37,7 @@ public class WebTests
         string output = new Player { Lang = "ru_RU.UTF-8" }.Play(Player.Level(2, "show", first, second, "wait 0.1", "show"));
         string[] screens = Player.Screens(output);
         Assert.Contains("\"Вам нравится эта игра?\"", screens[0]);
-        Assert.Equal(2, Regex.Matches(output, "^scene 2 level2", RegexOptions.Multiline).Count);
+        Assert.Equal(2, Player.Count(output, "^scene 2 level2"));
         Assert.DoesNotContain("BoxMenu", screens[1]);
         Assert.Equal(rated, output.Contains("url market://details?id=us.velbero.Frodo"));
     }
